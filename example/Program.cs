@@ -35,7 +35,7 @@ public static class Program {
 			}
 			if (frame == 1) {
 				foreach (Renderer r in UnityEngine.Object.FindObjectsOfType<Renderer>()) {
-					if (r.name.Contains("Stone") && r.transform.position.z == scene.box.transform.position.z) {
+					if ((r.name.Contains("Stone") || r.name.StartsWith("head")) && Near(r.transform.position, scene.box.transform.position)) {
 						Console.WriteLine("box piece {0} at {1} facing {2}", r.name, r.transform.position, r.transform.forward);
 					}
 				}

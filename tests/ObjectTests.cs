@@ -1,7 +1,10 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -111,6 +114,70 @@ public class ObjectTests {
 		RoadTests.Frames(1);
 		Assert.Equal("5", PlayerPrefs.GetString("xuleurl"));
 		PlayerPrefs.DeleteAll();
+	}
+
+	static string Tap(string stored) {
+		PlayerPrefs.DeleteAll();
+		if (stored != null) {
+			PlayerPrefs.SetString("xuleurl", stored);
+		}
+		Scene s = Scene.Build(0);
+		RoadTests.Frames(1);
+		StringWriter log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
+		s.web.getfree();
+		Console.SetOut(console);
+		PlayerPrefs.DeleteAll();
+		return s.web.getstring() + ":" + log;
+	}
+
+	[Fact]
+	public void FreeCoinsOpensTheOfferWallOnlyWhenTheStoredValueIsZero() {
+		Assert.StartsWith("0:Tapjoy", Tap(null));
+		Assert.Equal("1:", Tap("1"));
+	}
+
+	static GameObject[] AtBox(Component box) {
+		return Array.FindAll(UnityEngine.Object.FindObjectsOfType<Renderer>(), r => r.name.Contains("Stone") || r.name.StartsWith("head"))
+			.Where(r => Near(r.transform.position, box.transform.position)).Select(r => r.gameObject).ToArray();
+	}
+
+	[Fact]
+	public void BoxPlacesItsPiecesByTheMeterAndTheStyle() {
+		Scene s = Scene.Build(0);
+		RoadTests.Frames(1);
+		GameObject[] placed = AtBox(s.box);
+		Assert.Contains(placed, p => p.name.StartsWith("oneStone"));
+		Assert.All(placed, p => Assert.Matches("^(headone|oneStone)", p.name));
+
+		MapManager.self.NowStep = 4000;
+		showBox far = Scene.Art("box2", null, new Vector3(0, 0, 60)).AddComponent<showBox>();
+		RoadTests.Frames(1);
+		GameObject head = Assert.Single(AtBox(far), p => p.name.StartsWith("headone"));
+		Assert.True(Near(far.transform.forward, head.transform.forward));
+		Assert.Contains(AtBox(far), p => p.name.StartsWith("oneStone") && (Near(p.transform.forward, head.transform.right) || Near(p.transform.forward, -head.transform.right)));
+	}
+
+	[Fact]
+	public void StyleTwoSwitchesToTheStyleOfTheSetItsHeadCameFrom() {
+		Scene s = Scene.Build(0);
+		RoadTests.Frames(1);
+		MapManager.self.NowStep = 4000;
+		FieldInfo style = typeof(showBox).GetField("styleNum", BindingFlags.NonPublic | BindingFlags.Instance);
+		FieldInfo head = typeof(showBox).GetField("nowHead", BindingFlags.NonPublic | BindingFlags.Instance);
+		HashSet<int> switched = new HashSet<int>();
+		for (int i = 0; i < 200 && switched.Count < 2; i++) {
+			style.SetValue(s.box, 2);
+			head.SetValue(s.box, null);
+			s.box.gameObject.SendMessage("Ca");
+			int now = (int)style.GetValue(s.box);
+			if (now != 2) {
+				switched.Add(now);
+				Assert.StartsWith(now == 0 ? "oneStone" : "twoStone", ((GameObject)head.GetValue(s.box)).name);
+			}
+		}
+		Assert.Equal(2, switched.Count);
 	}
 
 	[Fact]

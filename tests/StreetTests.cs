@@ -116,6 +116,20 @@ public class StreetTests {
 	}
 
 	[Fact]
+	public void SkillPickupsAreDrawnFromAllFourTags() {
+		Scene.Build(0);
+		HashSet<string> tags = new HashSet<string>();
+		GameObject piece = ObjectPool.self.getObject("trap3");
+		for (int i = 0; i < 60; i++) {
+			piece.SetActive(true);
+			piece.GetComponent<RoadUtil>().ShowSkill(true);
+			tags.Add(System.Array.Find(Object.FindObjectsOfType<Renderer>(), r => r.tag.StartsWith("skill")).tag);
+			ObjectPool.self.addObject(piece);
+		}
+		Assert.Equal(new HashSet<string> { "skill1", "skill2", "skill3", "skill4" }, tags);
+	}
+
+	[Fact]
 	public void APieceWithNoCoinMarkersShowsNoCoins() {
 		Scene.Build(0);
 		RoadTests.Frames(1);

@@ -45,6 +45,7 @@ public class showBox : MonoBehaviour {
 		threeStone1 = allcontrol.threeStone1;
 		threeStone2 = allcontrol.threeStone2;
 		threeStone3 = allcontrol.threeStone3;
+		Ca();
 	}
 
 	/// <summary>
@@ -262,7 +263,7 @@ if (styleNum == 0) {
 				}
 				nowHead.transform.forward = tr.forward;
                 nowHead.transform.position = tr.position + plusVector3;
-				styleNum = 1;
+				styleNum = 0;
 				} else if (idNum == 6) {
 				int s=Random.Range(0,5);
 				if(s==0){
@@ -274,7 +275,7 @@ if (styleNum == 0) {
 				}
 				nowHead.transform.forward = tr.forward;
                 nowHead.transform.position = tr.position + plusVector3;
-				styleNum = 2;
+				styleNum = 1;
 
 						}		
 

@@ -9,6 +9,7 @@ public class web : MonoBehaviour {
 	public GameObject tapjoybutton;
 	// Use this for initialization
 	void Start () {
+		stringArray0 = PlayerPrefs.GetString("xuleurl");
 	}
 	
 	/// <summary>

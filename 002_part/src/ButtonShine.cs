@@ -20,7 +20,7 @@ public class ButtonShine : MonoBehaviour
 	public void Update ()
 	{
 		// Alpha bounces between 0.3 and 1.1; a 0.8 sweep at speed 4 takes 0.2 seconds.
-		if(ifshine && myTime<Time.time)
+		if(ifshine && myTime>Time.time)
 		{
 			if(renderer.material.color.a<=0.3f)
 			{
@@ -47,7 +47,7 @@ public class ButtonShine : MonoBehaviour
 			}
 
 		}
-		else if(ifshine && myTime>=Time.time)
+		else if(ifshine && myTime<=Time.time)
 		{
 			ifshine=false;
 		}

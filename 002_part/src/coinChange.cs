@@ -32,10 +32,9 @@ public class coinChange : MonoBehaviour
 		{
 			if(ifbegin)
 			{
-				// t is Time.deltaTime, about 0.017 at 60 fps, so the coin stays near
-				// startPosition.
-				tr.position = Vector3.Slerp(startPosition,endPosition, Time.deltaTime);
-				tr.localScale = Vector3.Slerp(scale1,scale2,Time.deltaTime);
+				// Eases from where the coin is now, closing Time.deltaTime of the gap each frame.
+				tr.position = Vector3.Slerp(tr.position,endPosition, Time.deltaTime);
+				tr.localScale = Vector3.Slerp(tr.localScale,scale2,Time.deltaTime);
 			}
 		}
 		if(ifdestory)

@@ -71,7 +71,7 @@ public class teachPic : MonoBehaviour {
 	private bool if3_notshow;
 	//教学图片三 直接出现手机调整三维
 
-	public bool ifend1=true;
+	public bool ifend1;
 	private bool ifend2;
 	private Material ziti3_1;
 	private Material ziti3_2;
@@ -110,7 +110,7 @@ public class teachPic : MonoBehaviour {
 		//图片二左箭头材质和位置
 
 		jiantou_right_m=jiantou_right.renderer.material;
-		jiantou_right_position=jiantou_left.transform.position;
+		jiantou_right_position=jiantou_right.transform.position;
 		//图片二右箭头材质和位置
 
 		
@@ -189,7 +189,7 @@ public class teachPic : MonoBehaviour {
 				AddAlpha(jiantou1_2, -Time.deltaTime*speed);
 				//箭头的透明度不断减小
 			}
-			else if(ziti1_1.color.a>1)
+			else if(ziti1_1.color.a<0)
 				if(time1>0)
 					time1-=Time.deltaTime*speed; 
 				else
@@ -244,7 +244,7 @@ public class teachPic : MonoBehaviour {
 				AddAlpha(jiantou_left_m, -Time.deltaTime*speed*2);
 				//左箭头的透明度不断减少
 			}
-			else if(jiantou_left_m.color.a>1)
+			else if(jiantou_left_m.color.a<0)
 				if(time1>0)
 					time1-=Time.deltaTime*speed; 
 				else
@@ -294,7 +294,7 @@ public class teachPic : MonoBehaviour {
 				AddAlpha(jiantou_right_m, -Time.deltaTime*speed*2);
 				//右箭头的透明度不断减少
 			}
-			else if(jiantou_right_m.color.a>1)
+			else if(jiantou_right_m.color.a<0)
 				if(time1>0)
 					time1-=Time.deltaTime*speed; 
 				else
@@ -380,7 +380,7 @@ public class teachPic : MonoBehaviour {
 				AddAlpha(phoneMaterial, -Time.deltaTime*speed);
 				//图片三的透明度不断减小
 			}
-			else if(phoneMaterial.color.a>1)
+			else if(phoneMaterial.color.a<0)
 				if(time1>0)
 					time1-=Time.deltaTime*speed; 
 				else
@@ -391,8 +391,8 @@ public class teachPic : MonoBehaviour {
 				}
 		}
 
-		// ifend1 starts out true, and Reste does not clear it. The closing message therefore fades
-		// in on the first frames, and again after a reset unless something else turns it off.
+		// SetTeach6 sets ifend1, and Reste does not clear it. The closing message fades in, holds,
+		// fades out and then turns the tutorial objects off.
 		if(ifend1)
 		{
 			if(ziti3_1.color.a<1)
@@ -423,7 +423,7 @@ public class teachPic : MonoBehaviour {
 				//文字的透明度不断减小
 				AddAlpha(ziti3_2, -Time.deltaTime*speed);
 			}
-			else if(ziti3_1.color.a>1)
+			else if(ziti3_1.color.a<0)
 				if(time1>0)
 					time1-=Time.deltaTime*speed; 
 				else
@@ -502,7 +502,7 @@ public class teachPic : MonoBehaviour {
 				AddAlpha(jiantou2_2, -Time.deltaTime*speed);
 				//箭头的透明度不断减小
 			}
-			else if(ziti1_4.color.a>1)
+			else if(ziti1_4.color.a<0)
 				if(time1>0)
 					time1-=Time.deltaTime*speed; 
 				else
@@ -552,7 +552,7 @@ public class teachPic : MonoBehaviour {
 				AddAlpha(jiantou_down_m, -Time.deltaTime*speed*2);
 				//下箭头的透明度不断减少
 			}
-			else if(jiantou_down_m.color.a>1)
+			else if(jiantou_down_m.color.a<0)
 				if(time1>0)
 					time1-=Time.deltaTime*speed; 
 				else
@@ -600,7 +600,7 @@ public class teachPic : MonoBehaviour {
 				AddAlpha(jiantou_up_m, -Time.deltaTime*speed*2);
 				//上箭头的透明度不断减少
 			}
-			else if(jiantou_up_m.color.a>1)
+			else if(jiantou_up_m.color.a<0)
 				if(time1>0)
 					time1-=Time.deltaTime*speed; 
 				else
