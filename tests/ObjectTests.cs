@@ -36,6 +36,11 @@ public class ObjectTests {
 		RoadTests.Frames(1);
 		Assert.True(Near(new Vector3(-10, -1.5f, 0), cam.position));
 		Assert.True(Near(new Vector3(0.7071068f, 0, 0.7071068f), cam.forward));
+		s.follow.setlook();
+		s.follow.SetHighHeigh();
+		s.follow.setTarget(s.water.gameObject);
+		RoadTests.Frames(300);
+		Assert.True(Near(new Vector3(0, 0.2f, 0), cam.position));
 	}
 
 	[Fact]
@@ -56,9 +61,11 @@ public class ObjectTests {
 
 		s.follow.notsetlook();
 		s.follow.ShakeCamera(6);
-		RoadTests.Frames(30);
-		Assert.False(Near(new Vector3(0, 5, 40), cam.position));
-		RoadTests.Frames(152);
+		RoadTests.Frames(170);
+		Vector3 shaking = cam.position;
+		RoadTests.Frames(1);
+		Assert.NotEqual(shaking, cam.position);
+		RoadTests.Frames(12);
 		Vector3 still = cam.position;
 		RoadTests.Frames(5);
 		Assert.Equal(still, cam.position);
@@ -288,6 +295,12 @@ public class ObjectTests {
 		}
 		list.Sort(new GameObjectNameComparer());
 		Assert.Equal("abc", ((Transform)list[0]).name + ((Transform)list[1]).name + ((Transform)list[2]).name);
+	}
+
+	[Fact]
+	public void TapRecordTakesATapAndKeepsNothing() {
+		catchbehaviour.TapBehaviour("start");
+		Assert.Equal("pyramidrun", catchbehaviour.gameName);
 	}
 
 	[Fact]

@@ -186,8 +186,7 @@ namespace UnityEngine
 			request = Task.Run(async () => {
 				try {
 					return await client.GetStringAsync(url);
-				} catch (Exception e) {
-					Debug.Log(e.Message);
+				} catch (Exception) {
 					return "";
 				}
 			});

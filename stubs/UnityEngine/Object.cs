@@ -135,21 +135,10 @@ namespace UnityEngine
 			set { gameObject.name = value; }
 		}
 
-		public string tag {
-			get { return gameObject.tag; }
-			set { gameObject.tag = value; }
-		}
-
-		public bool CompareTag(string tag) {
-			return gameObject.CompareTag(tag);
-		}
+		public string tag { get { return gameObject.tag; } }
 
 		public T GetComponent<T>() where T : Component {
 			return gameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent(string type) {
-			return gameObject.GetComponent(type);
 		}
 
 		internal virtual void CopyFrom(Component original, Dictionary<Object, Object> map) {

@@ -23,9 +23,7 @@ namespace UnityEngine
 	}
 
 	public enum WrapMode {
-		Default = 0,
-		Once = 1,
-		Loop = 2
+		Once = 1
 	}
 
 	public class AnimationState {
