@@ -164,6 +164,19 @@ public class ObjectTests {
 		GameObject head = Assert.Single(AtBox(far), p => p.name.StartsWith("headone"));
 		Assert.True(Near(far.transform.forward, head.transform.forward));
 		Assert.Contains(AtBox(far), p => p.name.StartsWith("oneStone") && (Near(p.transform.forward, head.transform.right) || Near(p.transform.forward, -head.transform.right)));
+
+		Func<showBox, string, GameObject> piece = (box, name) => (GameObject)typeof(showBox).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+		foreach (int meter in new[] { 2500, 3500 }) {
+			MapManager.self.NowStep = meter;
+			for (int i = 0; i < 30; i++) {
+				showBox box = Scene.Art("box" + i, null, new Vector3(i * 10, 0, meter)).AddComponent<showBox>();
+				RoadTests.Frames(1);
+				Assert.True(Near(box.transform.position, piece(box, "nowleftHand").transform.position));
+				if (piece(box, "nowHead") != null) {
+					Assert.True(Near(box.transform.position, piece(box, "nowrightHand").transform.position));
+				}
+			}
+		}
 	}
 
 	[Fact]
@@ -255,13 +268,13 @@ public class ObjectTests {
 	}
 
 	[Fact]
-	public void ForwardMoverGoesAlongWorldForwardWhateverItFaces() {
+	public void ForwardMoverGoesAlongItsOwnForward() {
 		Scene.Build(0);
-		GameObject go = Scene.Art("mover", null, new Vector3(0, 0, 0));
+		GameObject go = Scene.Art("mover", null, new Vector3(1, 2, 3));
 		go.transform.rotation = Quaternion.Euler(0, 90, 0);
 		go.AddComponent<NewBehaviourScript>();
-		RoadTests.Frames(30);
-		Assert.True(Near(new Vector3(0, 0, 1), go.transform.position));
+		RoadTests.Frames(90);
+		Assert.True(Near(new Vector3(4, 2, 3), go.transform.position));
 	}
 
 	[Fact]
@@ -310,7 +323,7 @@ public class ObjectTests {
 		GameObject a = pool.SpawnGameObject(new Vector3(1, 2, 3), new Vector3(0, 90, 0));
 		Assert.True(a.activeSelf);
 		Assert.Equal(new Vector3(1, 2, 3), a.transform.position);
-		Assert.Equal(Quaternion.identity, a.transform.rotation);
+		Assert.InRange(a.transform.eulerAngles.y, 89.9f, 90.1f);
 		GameObject b = pool.SpawnGameObject(new Vector3(0, 0, 0), new Vector3(0, 90, 0), 1);
 		Assert.NotSame(a, b);
 		Assert.InRange(b.transform.eulerAngles.y, 89.9f, 90.1f);

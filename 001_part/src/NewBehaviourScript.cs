@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves the object one unit per second along world forward, whatever way it faces.
+/// Moves the object one unit per second along its own forward, whatever way it faces.
 /// </summary>
 public class NewBehaviourScript : MonoBehaviour {
 
@@ -13,6 +13,6 @@ public class NewBehaviourScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		//スクリプトをアタッチしたオブジェクトを真正面に進めます
-		transform.position += Vector3.forward * Time.deltaTime;
+		transform.position += transform.forward * Time.deltaTime;
 	}
 }

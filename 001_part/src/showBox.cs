@@ -143,9 +143,7 @@ if (styleNum == 0) {
 				                nowHead.transform.forward = tr.forward;
                                 nowHead.transform.position = tr.position + plusVector3;
 				                    }else if (idNum == 5 || idNum == 6 || idNum==7) {
-								// k is 0 to 4 but only 0 to 2 assign, so 3 or 4 leave nowHead as
-								// the previous piece and just move it again.
-								int k = Random.Range (0, 5);
+								int k = Random.Range (0, 3);
 								   	if(k==0){
 									           nowHead=twoStone1;
 				                              }else if(k==1){
@@ -157,7 +155,7 @@ if (styleNum == 0) {
                                 nowHead.transform.position = tr.position + plusVector3;
 				                   			styleNum = 1;
 				} else if (idNum == 8 || idNum == 9 || idNum == 10) {
-							int s=Random.Range(0,5);
+							int s=Random.Range(0,3);
 				                      	if(s==0){
 				                                 	nowHead=threeStone1;
 				                              	}else if(s==1){
@@ -200,7 +198,7 @@ if (styleNum == 0) {
 				                nowHead.transform.forward = tr.forward;
                                 nowHead.transform.position = tr.position + plusVector3;
 				                    }else if (idNum == 5 || idNum == 6 || idNum==7) {
-				int k = Random.Range (0, 5);
+				int k = Random.Range (0, 3);
 				if(k==0){
 					nowHead=oneStone1;
 				}else if(k==1){
@@ -212,7 +210,7 @@ if (styleNum == 0) {
                 nowHead.transform.position = tr.position + plusVector3;
 				styleNum = 0;
 				} else if (idNum == 8 || idNum == 9 || idNum == 10) {
-				int s=Random.Range(0,5);
+				int s=Random.Range(0,3);
 				if(s==0){
 					nowHead=threeStone1;
 				}else if(s==1){
@@ -253,7 +251,7 @@ if (styleNum == 0) {
 				                nowHead.transform.forward = tr.forward;
                                 nowHead.transform.position = tr.position + plusVector3;
 				                    }else if (idNum == 5) {
-				int k = Random.Range (0, 5);
+				int k = Random.Range (0, 3);
 				if(k==0){
 					nowHead=oneStone1;
 				}else if(k==1){
@@ -265,7 +263,7 @@ if (styleNum == 0) {
                 nowHead.transform.position = tr.position + plusVector3;
 				styleNum = 0;
 				} else if (idNum == 6) {
-				int s=Random.Range(0,5);
+				int s=Random.Range(0,3);
 				if(s==0){
 					nowHead=twoStone1;
 				}else if(s==1){
@@ -312,7 +310,7 @@ if (styleNum == 0) {
 
 
 				} else if (styleNum == 1) {
-						int kkk = Random.Range (0, 5);
+						int kkk = Random.Range (0, 3);
 						if (kkk == 0) {
 							nowleftHand = twoStone1;
 						}else if (kkk == 1) {
@@ -328,7 +326,7 @@ if (styleNum == 0) {
 							nowleftHand.transform.position = tr.position + plusrightVector3;
 						}
 										} else if (styleNum == 2) {
-						int kkkk = Random.Range (0, 5);
+						int kkkk = Random.Range (0, 3);
 						if (kkkk == 0) {
 								nowleftHand = threeStone1;
 						}else if (kkkk == 1) {
@@ -367,7 +365,7 @@ if (styleNum == 0) {
 			nowrightHand.transform.position = nowHead.transform.position + plusrightVector3;
 
 						} else if (styleNum == 1) {
-			int kkk=Random.Range(0,5);
+			int kkk=Random.Range(0,3);
 						if(kkk==0){
 			nowrightHand=twoStone1;
 				}else if(kkk==1){
@@ -379,7 +377,7 @@ if (styleNum == 0) {
 			nowrightHand.transform.position = nowHead.transform.position + plusrightVector3;
 
 							} else if (styleNum == 2) {
-			int kkkk=Random.Range(0,5);
+			int kkkk=Random.Range(0,3);
 						if(kkkk==0){
 			nowrightHand=threeStone1;
 				}else if(kkkk==1){

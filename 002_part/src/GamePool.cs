@@ -15,8 +15,7 @@ public class GamePool : MonoBehaviour {
 		this.torpedoPool.Unspawn(obj);
 	}
 	public GameObject SpawnGameObject(Vector3 spawnPoint, Vector3 eulerAngles) {	
-		// eulerAngles is ignored here; the object keeps identity rotation.
-		return this.torpedoPool.Spawn(spawnPoint, Quaternion.identity);
+		return this.torpedoPool.Spawn(spawnPoint, Quaternion.Euler(eulerAngles.x, eulerAngles.y, eulerAngles.z));
 		
 	}	
 	
