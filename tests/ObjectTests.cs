@@ -180,21 +180,23 @@ public class ObjectTests {
 	}
 
 	[Fact]
-	public void StyleTwoSwitchesToTheStyleOfTheSetItsHeadCameFrom() {
+	public void StyleTwoAlwaysPlacesAHeadAndSwitchesToTheStyleOfItsSet() {
 		Scene s = Scene.Build(0);
 		RoadTests.Frames(1);
-		MapManager.self.NowStep = 4000;
+		MapManager.self.NowStep = 3500;
 		FieldInfo style = typeof(showBox).GetField("styleNum", BindingFlags.NonPublic | BindingFlags.Instance);
 		FieldInfo head = typeof(showBox).GetField("nowHead", BindingFlags.NonPublic | BindingFlags.Instance);
 		HashSet<int> switched = new HashSet<int>();
-		for (int i = 0; i < 200 && switched.Count < 2; i++) {
+		for (int i = 0; i < 60; i++) {
 			style.SetValue(s.box, 2);
 			head.SetValue(s.box, null);
 			s.box.gameObject.SendMessage("Ca");
+			GameObject placed = (GameObject)head.GetValue(s.box);
+			Assert.True(placed != null && Near(s.box.transform.position, placed.transform.position));
 			int now = (int)style.GetValue(s.box);
 			if (now != 2) {
 				switched.Add(now);
-				Assert.StartsWith(now == 0 ? "oneStone" : "twoStone", ((GameObject)head.GetValue(s.box)).name);
+				Assert.StartsWith(now == 0 ? "oneStone" : "twoStone", placed.name);
 			}
 		}
 		Assert.Equal(2, switched.Count);

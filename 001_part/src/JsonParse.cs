@@ -48,7 +48,7 @@ public class JsonParse : MonoBehaviour {
 		yield return www;
 		
 		Debug.Log("over");
-		if(www.isDone){
+		if(www.isDone && www.error == null){
 			done = true;
 			result = www.text;
 			Debug.Log(result);

@@ -250,7 +250,7 @@ if (styleNum == 0) {
 				                        nowHead = headthree5;
 				                nowHead.transform.forward = tr.forward;
                                 nowHead.transform.position = tr.position + plusVector3;
-				                    }else if (idNum == 5) {
+				                    }else if (idNum == 5 || idNum == 6 || idNum==7) {
 				int k = Random.Range (0, 3);
 				if(k==0){
 					nowHead=oneStone1;
@@ -262,7 +262,7 @@ if (styleNum == 0) {
 				nowHead.transform.forward = tr.forward;
                 nowHead.transform.position = tr.position + plusVector3;
 				styleNum = 0;
-				} else if (idNum == 6) {
+				} else if (idNum == 8 || idNum == 9 || idNum == 10) {
 				int s=Random.Range(0,3);
 				if(s==0){
 					nowHead=twoStone1;

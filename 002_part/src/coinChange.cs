@@ -60,7 +60,7 @@ public class coinChange : MonoBehaviour
 		myTime= Time.time+2;
 		var ch = 180;
 		Quaternion quat = transform.localRotation;
-		quat.y = ch;
+		quat = Quaternion.Euler(quat.eulerAngles.x, ch, quat.eulerAngles.z);
 		transform.localRotation = quat;
 	}
 }

@@ -181,12 +181,14 @@ namespace UnityEngine
 	public sealed class WWW {
 		static HttpClient client = new HttpClient();
 		Task<string> request;
+		string failure;
 
 		public WWW(string url) {
 			request = Task.Run(async () => {
 				try {
 					return await client.GetStringAsync(url);
-				} catch (Exception) {
+				} catch (Exception e) {
+					failure = e.Message;
 					return "";
 				}
 			});
@@ -194,6 +196,7 @@ namespace UnityEngine
 
 		public bool isDone { get { return request.IsCompleted; } }
 		public string text { get { return isDone ? request.Result : ""; } }
+		public string error { get { return isDone ? failure : null; } }
 	}
 
 	public static class Time {
