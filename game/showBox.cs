@@ -45,54 +45,54 @@ public class showBox : MonoBehaviour {
 		threeStone1 = allcontrol.threeStone1;
 		threeStone2 = allcontrol.threeStone2;
 		threeStone3 = allcontrol.threeStone3;
-		Ca();
+		CalAll();
 	}
 
 	/// <summary>
 	/// num is 0 to 4. Below 1000 m a full set (head, left and right) comes 2 times in 5, then 3,
 	/// then 4, and 5 in 5 from 3000 m on; otherwise only a left piece is placed.
 	/// </summary>
-	void Ca(){
+	void CalAll(){
 		int num = Random.Range (0, 5);
-		int nownum = allcontrol.GetMeter ();
-				if (nownum < 1000) {
+		int meter = allcontrol.GetMeter ();
+				if (meter < 1000) {
 						if (num <= 1) {
-								CaHead ();
+								CalHead ();
 								CalLeft (1);
 								CalRight ();
 						} else {
 								CalLeft (0);
 						}
-				} else if (nownum >= 1000 && nownum < 2000) {
+				} else if (meter >= 1000 && meter < 2000) {
 						if (num <= 2) {
-								CaHead ();
+								CalHead ();
 								CalLeft (1);
 								CalRight ();
 						} else {
 								CalLeft (0);
 						}
-				}else if (nownum >= 2000 && nownum < 3000) {
+				}else if (meter >= 2000 && meter < 3000) {
 			// Once set, these flags stay on, so later calls at any distance keep the wider piece
 			// pools.
 			ifOpenSecondScene=true;
 						if (num <= 3) {
-								CaHead ();
+								CalHead ();
 								CalLeft (1);
 								CalRight ();
 						} else {
 								CalLeft (0);
 						}
-				}else if (nownum >=3000 && nownum < 4000) {
+				}else if (meter >=3000 && meter < 4000) {
 			ifOpenThirdScene=true;
 						if (num <= 4) {
-								CaHead ();
+								CalHead ();
 								CalLeft (1);
 								CalRight ();
 						} else {
 								CalLeft (0);
 						}
 				}else{
-						CaHead ();
+						CalHead ();
 						CalLeft (1);
 						CalRight ();
 				}
@@ -107,7 +107,7 @@ public class showBox : MonoBehaviour {
 	/// Picks the head piece. Indices 0 to 4 keep the current style; higher ones, reachable only
 	/// after the 2000 or 3000 m flags, use a piece of another set and change styleNum.
 	/// </summary>
-	void CaHead(){
+	void CalHead(){
 if (styleNum == 0) {	
 						int num = 5;
 			if(ifOpenSecondScene==true)
@@ -143,24 +143,24 @@ if (styleNum == 0) {
 				                nowHead.transform.forward = tr.forward;
                                 nowHead.transform.position = tr.position + plusVector3;
 				                    }else if (idNum == 5 || idNum == 6 || idNum==7) {
-								int k = Random.Range (0, 3);
-								   	if(k==0){
+								int stoneNum = Random.Range (0, 3);
+								   	if(stoneNum==0){
 									           nowHead=twoStone1;
-				                              }else if(k==1){
+				                              }else if(stoneNum==1){
 				                                	nowHead=twoStone2;
-				                                     }else if(k==2){
+				                                     }else if(stoneNum==2){
 				                                          	 nowHead=twoStone3;
 				                                           }
 				                nowHead.transform.forward = tr.forward;
                                 nowHead.transform.position = tr.position + plusVector3;
 				                   			styleNum = 1;
 				} else if (idNum == 8 || idNum == 9 || idNum == 10) {
-							int s=Random.Range(0,3);
-				                      	if(s==0){
+							int stoneNum=Random.Range(0,3);
+				                      	if(stoneNum==0){
 				                                 	nowHead=threeStone1;
-				                              	}else if(s==1){
+				                              	}else if(stoneNum==1){
 				                                	nowHead=threeStone2;
-				                                 	}else if(s==2){
+				                                 	}else if(stoneNum==2){
 				                                   		    nowHead=threeStone3;
 				                               				 }
 				                nowHead.transform.forward = tr.forward;
@@ -198,24 +198,24 @@ if (styleNum == 0) {
 				                nowHead.transform.forward = tr.forward;
                                 nowHead.transform.position = tr.position + plusVector3;
 				                    }else if (idNum == 5 || idNum == 6 || idNum==7) {
-				int k = Random.Range (0, 3);
-				if(k==0){
+				int stoneNum = Random.Range (0, 3);
+				if(stoneNum==0){
 					nowHead=oneStone1;
-				}else if(k==1){
+				}else if(stoneNum==1){
 					nowHead=oneStone2;
-				}else if(k==2){
+				}else if(stoneNum==2){
 					nowHead=oneStone3;
 				}
 				nowHead.transform.forward = tr.forward;
                 nowHead.transform.position = tr.position + plusVector3;
 				styleNum = 0;
 				} else if (idNum == 8 || idNum == 9 || idNum == 10) {
-				int s=Random.Range(0,3);
-				if(s==0){
+				int stoneNum=Random.Range(0,3);
+				if(stoneNum==0){
 					nowHead=threeStone1;
-				}else if(s==1){
+				}else if(stoneNum==1){
 					nowHead=threeStone2;
-				}else if(s==2){
+				}else if(stoneNum==2){
 					nowHead=threeStone3;
 				}
 				nowHead.transform.forward = tr.forward;
@@ -251,24 +251,24 @@ if (styleNum == 0) {
 				                nowHead.transform.forward = tr.forward;
                                 nowHead.transform.position = tr.position + plusVector3;
 				                    }else if (idNum == 5 || idNum == 6 || idNum==7) {
-				int k = Random.Range (0, 3);
-				if(k==0){
+				int stoneNum = Random.Range (0, 3);
+				if(stoneNum==0){
 					nowHead=oneStone1;
-				}else if(k==1){
+				}else if(stoneNum==1){
 					nowHead=oneStone2;
-				}else if(k==2){
+				}else if(stoneNum==2){
 					nowHead=oneStone3;
 				}
 				nowHead.transform.forward = tr.forward;
                 nowHead.transform.position = tr.position + plusVector3;
 				styleNum = 0;
 				} else if (idNum == 8 || idNum == 9 || idNum == 10) {
-				int s=Random.Range(0,3);
-				if(s==0){
+				int stoneNum=Random.Range(0,3);
+				if(stoneNum==0){
 					nowHead=twoStone1;
-				}else if(s==1){
+				}else if(stoneNum==1){
 					nowHead=twoStone2;
-				}else if(s==2){
+				}else if(stoneNum==2){
 					nowHead=twoStone3;
 				}
 				nowHead.transform.forward = tr.forward;
@@ -285,21 +285,21 @@ if (styleNum == 0) {
 	/// </summary>
 	void CalLeft(int choseNum){
 		if (styleNum == 0) {
-						int kk = Random.Range (0, 5);
-						if (kk == 0) {
+						int stoneNum = Random.Range (0, 5);
+						if (stoneNum == 0) {
 								nowleftHand = oneStone1;
-						}else if (kk == 1) {
+						}else if (stoneNum == 1) {
 								nowleftHand = oneStone2;
-				 		}else if (kk == 2) {
+				 		}else if (stoneNum == 2) {
 							nowleftHand = oneStone3;
-						}else if (kk == 3) {
+						}else if (stoneNum == 3) {
 							// Both 3 and 4 pick oneStone4, giving it a 2 in 5 chance.
 							nowleftHand = oneStone4;
-						}else if (kk == 4) {
+						}else if (stoneNum == 4) {
 							nowleftHand = oneStone4;
 						}
 						if (choseNum == 1) {
-							// Uses nowHead from the last CaHead, so with 1 CaHead must run first;
+							// Uses nowHead from the last CalHead, so with 1 CalHead must run first;
 							// with a null nowHead this throws.
 							nowleftHand.transform.forward = -nowHead.transform.right;
 							nowleftHand.transform.position = nowHead.transform.position + plusrightVector3;
@@ -310,12 +310,12 @@ if (styleNum == 0) {
 
 
 				} else if (styleNum == 1) {
-						int kkk = Random.Range (0, 3);
-						if (kkk == 0) {
+						int stoneNum = Random.Range (0, 3);
+						if (stoneNum == 0) {
 							nowleftHand = twoStone1;
-						}else if (kkk == 1) {
+						}else if (stoneNum == 1) {
 							nowleftHand = twoStone2;
-						}else if (kkk == 2) {
+						}else if (stoneNum == 2) {
 								nowleftHand = twoStone3;
 						}
 						if (choseNum == 1) {
@@ -326,12 +326,12 @@ if (styleNum == 0) {
 							nowleftHand.transform.position = tr.position + plusrightVector3;
 						}
 										} else if (styleNum == 2) {
-						int kkkk = Random.Range (0, 3);
-						if (kkkk == 0) {
+						int stoneNum = Random.Range (0, 3);
+						if (stoneNum == 0) {
 								nowleftHand = threeStone1;
-						}else if (kkkk == 1) {
+						}else if (stoneNum == 1) {
 								nowleftHand = threeStone2;
-						}else if (kkkk == 2) {
+						}else if (stoneNum == 2) {
 								nowleftHand = threeStone3;
 						}
 									if (choseNum == 1) {
@@ -345,44 +345,44 @@ if (styleNum == 0) {
 				}
 	}
 	/// <summary>
-	/// Mirror of the left side: faces along the head's right, so CaHead must have run first.
+	/// Mirror of the left side: faces along the head's right, so CalHead must have run first.
 	/// </summary>
 	void CalRight(){
 		if (styleNum == 0) {
-			int kk=Random.Range(0,5);
-						if(kk==0){
+			int stoneNum=Random.Range(0,5);
+						if(stoneNum==0){
 			nowrightHand=oneStone1;
-				}else if(kk==1){
+				}else if(stoneNum==1){
 								nowrightHand=oneStone2;
-				}else if(kk==2){
+				}else if(stoneNum==2){
 					nowrightHand=oneStone3;
-				}else if(kk==3){
+				}else if(stoneNum==3){
 							nowrightHand=oneStone4;
-					}else if(kk==4){
+					}else if(stoneNum==4){
 					nowrightHand=oneStone4;
 				}
 						nowrightHand.transform.forward =nowHead.transform.right;
 			nowrightHand.transform.position = nowHead.transform.position + plusrightVector3;
 
 						} else if (styleNum == 1) {
-			int kkk=Random.Range(0,3);
-						if(kkk==0){
+			int stoneNum=Random.Range(0,3);
+						if(stoneNum==0){
 			nowrightHand=twoStone1;
-				}else if(kkk==1){
+				}else if(stoneNum==1){
 					nowrightHand=twoStone2;
-				}else if(kkk==2){
+				}else if(stoneNum==2){
 			nowrightHand=twoStone3;
 				}
 						nowrightHand.transform.forward =nowHead.transform.right;
 			nowrightHand.transform.position = nowHead.transform.position + plusrightVector3;
 
 							} else if (styleNum == 2) {
-			int kkkk=Random.Range(0,3);
-						if(kkkk==0){
+			int stoneNum=Random.Range(0,3);
+						if(stoneNum==0){
 			nowrightHand=threeStone1;
-				}else if(kkkk==1){
+				}else if(stoneNum==1){
 					nowrightHand=threeStone2;
-				}else if(kkkk==2){
+				}else if(stoneNum==2){
 			nowrightHand=threeStone3;
 				}
 

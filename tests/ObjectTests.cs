@@ -190,7 +190,7 @@ public class ObjectTests {
 		for (int i = 0; i < 60; i++) {
 			style.SetValue(s.box, 2);
 			head.SetValue(s.box, null);
-			s.box.gameObject.SendMessage("Ca");
+			s.box.gameObject.SendMessage("CalAll");
 			GameObject placed = (GameObject)head.GetValue(s.box);
 			Assert.True(placed != null && Near(s.box.transform.position, placed.transform.position));
 			int now = (int)style.GetValue(s.box);
