@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class ButtonShine : MonoBehaviour
 {
-	bool begin1,begin2;
+	bool fadingIn,fadingOut;
 	float shineSpeed;
 	float myTime;
 	bool ifshine;
@@ -24,22 +24,22 @@ public class ButtonShine : MonoBehaviour
 		{
 			if(renderer.material.color.a<=0.3f)
 			{
-				begin1=true;
-				begin2=false;
+				fadingIn=true;
+				fadingOut=false;
 			}
 			else if(renderer.material.color.a>=1.1f)
 			{
-				begin1=false;
-				begin2=true;
+				fadingIn=false;
+				fadingOut=true;
 			}
 		
-			if(begin2)
+			if(fadingOut)
 			{
 				Color color = renderer.material.color;
 				color.a-=Time.deltaTime*shineSpeed;
 				renderer.material.color = color;
 			}
-			else if(begin1)
+			else if(fadingIn)
 			{
 				Color color = renderer.material.color;
 				color.a+=Time.deltaTime*shineSpeed;

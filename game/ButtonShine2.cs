@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ButtonShine2 : MonoBehaviour
 {
-	bool begin1,begin2;
+	bool fadingIn,fadingOut;
 	float shineSpeed;
 	float myTime;
 	public bool ifshine;
@@ -20,22 +20,22 @@ public class ButtonShine2 : MonoBehaviour
 		// Runs every frame whatever ifshine holds; each 0.3 to 1.1 sweep takes 0.2 seconds.
 		if(renderer.material.color.a<=0.3f)
 		{
-			begin1=true;
-			begin2=false;
+			fadingIn=true;
+			fadingOut=false;
 		}
 		else if(renderer.material.color.a>=1.1f)
 		{
-			begin1=false;
-			begin2=true;
+			fadingIn=false;
+			fadingOut=true;
 		}
 		
-		if(begin2)
+		if(fadingOut)
 		{
 			Color color = renderer.material.color;
 			color.a-=Time.deltaTime*shineSpeed;
 			renderer.material.color = color;
 		}
-		else if(begin1)
+		else if(fadingIn)
 		{
 			Color color = renderer.material.color;
 			color.a+=Time.deltaTime*shineSpeed;
