@@ -48,8 +48,7 @@ public class MapManager : MonoBehaviour {
 		roadManager.reset();
 		roadInfos.Clear(); 
 		
-		int a = buttoncontrol.buttoncontrolScript.GetTeachId();
-		if(a == 0){
+		if(buttoncontrol.buttoncontrolScript.GetTeachId() == 0){
 			startPoint = startPoint0;
 		}else{
 			startPoint = startPoint1;

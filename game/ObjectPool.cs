@@ -65,7 +65,6 @@ public class ObjectPool : MonoBehaviour {
 	}
 	
 	List<GameObject> tmpList;
-	int _t;
 	GameObject tmpGo;
 	
 	public GameObject getObject(string _tag){
@@ -77,8 +76,7 @@ public class ObjectPool : MonoBehaviour {
 			}
 		}
 		
-		_t = prefabs.Length;
-		for(int i=0;i<_t;i++){
+		for(int i=0;i<prefabs.Length;i++){
 			// A fresh instance is not stored in the pool until it is handed back through
 			// addObject. A tag with no matching prefab returns null.
 			if(prefabs[i].CompareTag(_tag)){

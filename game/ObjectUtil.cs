@@ -48,8 +48,7 @@ public class ObjectUtil : MonoBehaviour {
 	
 	public void ShowSkill(bool show){
 		if(show){
-			int _a = Random.Range(1, 5);
-			skillObj = ObjectPool.self.getObject("skill" + _a);
+			skillObj = ObjectPool.self.getObject("skill" + Random.Range(1, 5));
 			skillObj.transform.position = skill.transform.position;
 			skillObj.transform.rotation = skill.transform.rotation;
 			skillObj.SetActiveRecursively(true);

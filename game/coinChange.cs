@@ -27,8 +27,7 @@ public class coinChange : MonoBehaviour
 	
 	public void Update ()
 	{
-		var b = true;
-		if(transform.gameObject.active ==b)
+		if(transform.gameObject.active)
 		{
 			if(ifbegin)
 			{
@@ -58,9 +57,8 @@ public class coinChange : MonoBehaviour
 		Debug.Log("fuck"+Time.time);
 		// The coin returns to its pool on the first frame after these two seconds.
 		myTime= Time.time+2;
-		var ch = 180;
 		Quaternion quat = transform.localRotation;
-		quat = Quaternion.Euler(quat.eulerAngles.x, ch, quat.eulerAngles.z);
+		quat = Quaternion.Euler(quat.eulerAngles.x, 180, quat.eulerAngles.z);
 		transform.localRotation = quat;
 	}
 }
